@@ -596,6 +596,13 @@ public class APIConnectManager : SingletonBase<APIConnectManager>
 
 	}
 
+	public void onVoiceAPIComplete (string json)
+	{
+		GetVoiceParam voiceData = JsonUtility.FromJson <GetVoiceParam> (json);
+
+		voices = voiceData.voices;
+	}
+
 
 }
 

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class AssetBundleManager : SingletonBase<AssetBundleManager>
 {
-	private string domain = "http://dev.example";
+	private string domain = "http://dev.example/assetbundles/";
 	private WaitForSeconds DONE_WAIT_FOR_SECONDS = new WaitForSeconds (0.1f);
 	private WaitForSeconds RETRY_WAIT_FOR_SECONDS = new WaitForSeconds (0.5f);
 
