@@ -55,15 +55,16 @@ public class AlbumTests : SceneTest
 	}
 
 	[Fact]
-	public void AssetBundleLoaderRaisesOnLoadCompleteOnceAndRemovesItself ()
+	public void AssetBundleLoaderRetriesThenRaisesOnLoadCompleteOnceAndRemovesItself ()
 	{
 		Serve ();
-		WriteBundle ("b1");
 		AssetBundleLoader loader = Add<AssetBundleLoader> ();
 		int loaded = 0;
 		loader.OnLoadComplete += l => loaded++;
 
 		loader.Setup ("http://dev.example/assetbundles/Android/assets/textures/album/b1.unity3d");
+		Assert.False (Engine.Run (0.3f, () => loaded > 0));
+		WriteBundle ("b1");
 
 		Assert.True (Engine.Run (10.0f, () => !loader));
 		Assert.Equal (1, loaded);
