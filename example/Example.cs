@@ -24,7 +24,7 @@ public static class Example
 			return 1;
 		}
 		api.Send ("/api/voice", new SendParam (), managers, "onVoiceAPIComplete");
-		Engine.Run (30.0f, () => api.voices.voice_1 != null);
+		Engine.Run (30.0f, () => api.voices.voice_1.Count > 0);
 		bundles.StartCoroutine (bundles.LoadAssetBundleCoroutine (OideGlobal.album1));
 		Engine.Run (30.0f, () => AlbumManager.Instance.GetCompleteCount () > 0);
 		Console.WriteLine ("Album " + OideGlobal.album1 + " progress: " + AlbumManager.Instance.GetProgress (OideGlobal.album1));
