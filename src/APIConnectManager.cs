@@ -381,8 +381,12 @@ public class APIConnectManager : SingletonBase<APIConnectManager>
 		target = null;
 
 		// After a failed real request the held request is queued again with no limit on attempts.
+		// Otherwise nothing is held any more, and the next loop starts without a failure.
 		if (isRetry && isReal) {
 			SendReal ();
+		} else {
+			isRetry = false;
+			isReal = false;
 		}
 	}
 

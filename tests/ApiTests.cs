@@ -65,6 +65,26 @@ public class ApiTests : SceneTest
 	}
 
 	[Fact]
+	public void AFailedBatchNeitherSilencesTheNextBatchNorResendsAnEarlierSingleRequest ()
+	{
+		Write ("api/a.json", "{\"error\":1}");
+		Write ("api/ping.json", "{\"error\":0}");
+		List<SendParam> param = new List<SendParam> { new SendParam () };
+		List<string> callback = new List<string> { "First" };
+
+		api.Send (new List<string> { "/api/missing" }, param, receiver.gameObject, callback);
+		Assert.True (Engine.Run (10.0f, () => !GlobalParams.Instance.isAPIConnect));
+		api.Send (new List<string> { "/api/a" }, param, receiver.gameObject, callback);
+		Assert.True (Engine.Run (10.0f, () => !GlobalParams.Instance.isAPIConnect));
+		api.Send ("/api/ping", receiver.gameObject);
+		Assert.True (Engine.Run (10.0f, () => !GlobalParams.Instance.isAPIConnect));
+		api.Send (new List<string> { "/api/missing" }, param, receiver.gameObject, callback);
+		Assert.True (Engine.Run (10.0f, () => !GlobalParams.Instance.isAPIConnect));
+
+		Assert.Equal (new[] { "First {\"error\":1}", "OnConnectComplete {\"error\":0}" }, receiver.replies);
+	}
+
+	[Fact]
 	public void ASavedPurchaseGoesFirstAndOnlyAnErrorZeroReplyReleasesTheHeldRequest ()
 	{
 		Write ("api/home.json", "{\"error\":0}");
