@@ -49,9 +49,8 @@ public class AssetBundleManager : SingletonBase<AssetBundleManager>
 
 					//タイムアウト判定
 					if (www.progress == AlbumManager.Instance.GetProgress (album)) {
-						// deltaTime is one frame while the wait is 0.1 s, so the stall timer runs
-						// slower than real time.
-						timeCount -= Time.deltaTime;
+						// Each pass waits 0.1 s (DONE_WAIT_FOR_SECONDS).
+						timeCount -= 0.1f;
 						if (timeCount < 0) {
 							isTimeOut = true;
 							break;

@@ -70,6 +70,8 @@ public class PictureLoader : MonoBehaviour
 						// The sprite inside each bundle is named after its id plus .jpg.
 						spriteDict.Add (pic_id, www.assetBundle.LoadAsset<Sprite> (string.Format ("{0}.jpg", pic_id)));
 						www.assetBundle.Unload (false); // アセットのアンロード
+					} else {
+						Debug.Log (www.error);
 					}
 				}
 			}
