@@ -16,8 +16,7 @@ public class PictureLoader : MonoBehaviour
 	{
 		// The flag stays true until every id has been tried, and is cleared in Load.
 		GlobalParams.Instance.isAssetBundleConnect = true;
-		string[] pic_idsz = new string[]{ pic_id };
-		Setup (pic_idsz);
+		Setup (new string[]{ pic_id });
 	}
 
 	public void Setup (string[] pic_ids)

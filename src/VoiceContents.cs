@@ -15,7 +15,7 @@ public class VoiceContents : MonoBehaviour
 		// One button per entry in voice_1, so the gallery size always follows the first
 		// character's voice list.
 		for (int i=0; i<APIConnectManager.Instance.voices.voice_1.Count; i++) {
-			GameObject node = Instantiate (voiceNode) as GameObject;
+			GameObject node = Instantiate (voiceNode);
 			node.transform.SetParent (this.gameObject.transform, false);
 			RectTransform rectT = node.GetComponent<RectTransform> ();
 			rectT.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
