@@ -235,7 +235,7 @@ public class APIConnectManager : SingletonBase<APIConnectManager>
 					// User id and app key are written just before sending, so the current values
 					// are used even for requests queued earlier.
 					apiData.sendParam.user_id = GlobalData.user_id.ToString ();
-					apiData.sendParam.app_key = GlobalData.app_key.ToString ();
+					apiData.sendParam.app_key = GlobalData.app_key;
 					// The JSON is encrypted and sent as the single form field z.
 					string sendJSON = JsonUtility.ToJson (apiData.sendParam, true);
 
@@ -318,18 +318,18 @@ public class APIConnectManager : SingletonBase<APIConnectManager>
 		// GetHeader can be serialised.
 		GetHeader getHeader = JsonUtility.FromJson<GetHeader> (json);
 		if (getHeader.status != null) {
-			status = int.Parse (getHeader.status.ToString ());
+			status = int.Parse (getHeader.status);
 		}
 		//バージョンアップ
 		if (getHeader.version_app != null) {
-			version_app = int.Parse (getHeader.version_app.ToString ());
+			version_app = int.Parse (getHeader.version_app);
 		}
 		//DBバージョンアップ
 		if (getHeader.version_db != null) {
-			GlobalData.version_db = int.Parse (getHeader.version_db.ToString ());
+			GlobalData.version_db = int.Parse (getHeader.version_db);
 		}
 		if (getHeader.app_key != null) {
-			GlobalData.app_key = getHeader.app_key.ToString ();
+			GlobalData.app_key = getHeader.app_key;
 		}
 
 
@@ -339,7 +339,7 @@ public class APIConnectManager : SingletonBase<APIConnectManager>
 		// level values as they were.
 		if (tempGlobal.global.server_time != null) {
 			//現在時刻取得
-			OideGlobal.server_time = tempGlobal.global.server_time.ToString ();
+			OideGlobal.server_time = tempGlobal.global.server_time;
 			OideGlobal.staminaserver = tempGlobal.global.stamina;
 			OideGlobal.stamina_max = tempGlobal.global.stamina_max;
 			OideGlobal.stamina_time = tempGlobal.global.stamina_time.ToString ();
@@ -547,20 +547,20 @@ public class APIConnectManager : SingletonBase<APIConnectManager>
 		GetHomeParam homeData = JsonUtility.FromJson <GetHomeParam> (json);
 
 		//エラーステータス取得
-		int errorStatus = int.Parse (homeData.error.ToString ());
+		int errorStatus = homeData.error;
 
-		GlobalParams.Instance.mainCharacterID = int.Parse (homeData.chara.chara_id.ToString ());
-		OideGlobal.chara_id = int.Parse (homeData.chara.chara_id.ToString ());
+		GlobalParams.Instance.mainCharacterID = homeData.chara.chara_id;
+		OideGlobal.chara_id = homeData.chara.chara_id;
 		// The chosen character is saved so it is still there on the next launch.
 		PlayerPrefs.SetInt ("SelectCharacterID", GlobalParams.Instance.mainCharacterID);
 
 		GlobalParams.Instance.isFirst = homeData.isFirst;
 
 		//経験値取得
-		OideGlobal.exp = int.Parse (homeData.chara.exp.ToString ());
+		OideGlobal.exp = homeData.chara.exp;
 
 		//レベル取得
-		OideGlobal.level = int.Parse (homeData.chara.level.ToString ());
+		OideGlobal.level = homeData.chara.level;
 
 		//charasリスト
 		ranking = homeData.ranking;
